@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// An empty component with no behaviour.
+/// </summary>
+public class PushManager : MonoBehaviour
+{
+
+    // Use this for initialization
+    void Start()
+    {
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+}
