@@ -5,11 +5,20 @@ namespace PELRINO
 {
     public class Analytics
     {
+        private static AndroidJavaClass nativeAnalyticsClass;
+
         /// <summary>
-        /// Assigned lazily only by the two Adjust methods. Every other method here uses it as is,
-        /// so an Adjust call must come first.
+        /// 第一次使用时按AdsManager.instance.CN加载原生Analytics类
         /// </summary>
-        private static AndroidJavaClass analyticsClass;
+        private static AndroidJavaClass analyticsClass
+        {
+            get
+            {
+                if (nativeAnalyticsClass == null)
+                    nativeAnalyticsClass = new AndroidJavaClass(AdsManager.instance.CN ? "com.velriria.adscn.Analytics" : "com.velriria.analytics.Analytics");
+                return nativeAnalyticsClass;
+            }
+        }
 
         /// <summary>
         /// 触发Adjust事件
@@ -20,21 +29,6 @@ namespace PELRINO
             // Empty tokens are dropped silently, and no native class is loaded for them.
             if (string.IsNullOrEmpty(eventToken))
                 return;
-            if (analyticsClass == null)
-            {
-                // Needs AdsManager.instance to exist, since CN is read from it.
-                if (AdsManager.instance.CN)
-                {
-                    // For CN this class name differs from the one LogAdjustRevenueEvent uses.
-                    // Whichever Adjust method runs first decides the class kept for all later
-                    // calls.
-                    analyticsClass = new AndroidJavaClass("com.velriria.adscn.Analytics");
-                }
-                else
-                {
-                    analyticsClass = new AndroidJavaClass("com.velriria.analytics.Analytics");
-                }
-            } 
             analyticsClass.CallStatic("logAdjustEvent", eventToken);
         }
 
@@ -48,17 +42,6 @@ namespace PELRINO
         {
             if (string.IsNullOrEmpty(eventToken))
                 return;
-            if (analyticsClass == null)
-            {
-                if (AdsManager.instance.CN)
-                {
-                    analyticsClass = new AndroidJavaClass("com.velriria.analytics.cn.Analytics");
-                }
-                else
-                {
-                    analyticsClass = new AndroidJavaClass("com.velriria.analytics.Analytics");
-                }
-            }
             // prices is passed through unchanged as a double, together with the currency code
             // string.
             analyticsClass.CallStatic("logAdjustRevenue", eventToken, prices, currency);

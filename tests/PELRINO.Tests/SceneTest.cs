@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using Host;
 using PELRINO;
 using UnityEngine;
@@ -24,6 +25,7 @@ namespace PELRINO.Tests
         {
             Console.SetOut(output);
             AdsManager.instance = null;
+            typeof(Analytics).GetField("nativeAnalyticsClass", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             AndroidJavaObject.answers.Clear();
             calls.Clear();
         }
