@@ -21,8 +21,8 @@ namespace PELRINO
         public bool CN;
         public const string UnityWraperVersionName = "Beta1.1";
         /// <summary>
-        /// The first instance to wake keeps this slot. A later one still calls DontDestroyOnLoad
-        /// and init, but never replaces instance.
+        /// The first instance to wake keeps this slot. A later one, as when the scene is loaded
+        /// again, destroys its own GameObject.
         /// </summary>
         public static AdsManager instance;
 
@@ -43,6 +43,7 @@ namespace PELRINO
         private void Awake()
         {
             if (instance == null) instance = this;
+            else { Destroy(gameObject); return; }
             // The object survives scene loads, so native callbacks sent to this GameObject still
             // find Callback after a scene change.
             DontDestroyOnLoad(gameObject);

@@ -102,7 +102,7 @@ namespace PELRINO
             isCompleteWatchRewardVideo = false;
             isStop = false;
             // A length of 0 or less skips the loop. Then only exactly 0 marks the video complete,
-            // so a negative length never does.
+            // so a negative length never does, nor a close during the last second.
             int length = rewardVideoTimeLength;
 
             while (length > 0)
@@ -120,7 +120,7 @@ namespace PELRINO
                 }
                 
             }
-            if (length == 0)
+            if (length == 0 && !isStop)
             {
                 rewardVideoCountTimeText.text = "";
                 isCompleteWatchRewardVideo = true;

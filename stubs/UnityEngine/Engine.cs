@@ -14,6 +14,14 @@ namespace UnityEngine
         public static void DontDestroyOnLoad(Object target)
         {
         }
+
+        /// <summary>
+        /// Nothing is drawn here, so the object is only reported gone.
+        /// </summary>
+        public static void Destroy(Object obj)
+        {
+            Debug.Log(((GameObject)obj).name + " destroyed");
+        }
     }
 
     public class Component : Object

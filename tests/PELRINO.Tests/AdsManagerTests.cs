@@ -21,6 +21,7 @@ namespace PELRINO.Tests
 
             Program.CreateScene(false);
             Assert.Same(first, AdsManager.instance);
+            Assert.Single(calls.FindAll(call => call.StartsWith(Ads + "init(")));
         }
 
         [Fact]

@@ -40,11 +40,14 @@ namespace PELRINO.Tests
         [Fact]
         public void Job15_FakeRewardVideo_ClosedBeforeTheCountdownEnds_SendsRewardClose()
         {
+            fakeAds.rewardVideoTimeLength = 1;
             Program.Run("FakeAds ShowRewardVideo");
             Assert.True(fakeAds.RewardVideo.activeSelf);
-            Assert.Equal("5", fakeAds.rewardVideoCountTimeText.text);
+            Assert.Equal("1", fakeAds.rewardVideoCountTimeText.text);
             Program.Run("FakeAds OnClickCloseRewardVideo");
             Assert.False(fakeAds.RewardVideo.activeSelf);
+            Thread.Sleep(2000);
+            Assert.False(fakeAds.isCompleteWatchRewardVideo);
             Assert.Equal(new[] { AdsState.REWARD_OPEN, AdsState.REWARD_CLOSE }, states);
         }
 
